@@ -7,9 +7,9 @@ namespace W7APL
 {
     static class Program
     {
-        private const int WM_CATLAUNCHAPP = 0x888;
-        private const int WM_LAUNCHAPP = 0x999;
-        private const int WM_LAUNCHFUNCTION = 0x777;
+        internal const int WM_CATLAUNCHAPP = 0x888;
+        internal const int WM_LAUNCHAPP = 0x999;
+        internal const int WM_LAUNCHFUNCTION = 0x777;
 
         [DllImport("user32.dll", CharSet = CharSet.Auto)]
         static extern int SendMessage(IntPtr hWnd, int wMsg, IntPtr wParam, IntPtr lParam);
