@@ -32,23 +32,23 @@ namespace W7APL
                     // parsed as a 64-bit number so the cast to IntPtr matches the handle width on
                     // 64-bit systems.
                     IntPtr hWnd = (IntPtr)Convert.ToInt64(tmp[0]);
-                    IntPtr str = (IntPtr)Convert.ToInt64(tmp[1]);
+                    IntPtr item = (IntPtr)Convert.ToInt64(tmp[1]);
                     // A third field selects the message: "cat" means a category, any other value
                     // must parse as a 16-bit number sent as lParam; two fields mean a function.
                     if (tmp.Length == 3) 
                     {
                         if (tmp[2] == "cat")
                         {
-                            SendMessage(hWnd, WM_CATLAUNCHAPP, str, IntPtr.Zero);
+                            SendMessage(hWnd, WM_CATLAUNCHAPP, item, IntPtr.Zero);
                         }
                         else
                         {
-                            SendMessage(hWnd, WM_LAUNCHAPP, str, (IntPtr)Convert.ToInt16(tmp[2]));
+                            SendMessage(hWnd, WM_LAUNCHAPP, item, (IntPtr)Convert.ToInt16(tmp[2]));
                         }
                     } 
                     else 
                     {
-                        SendMessage(hWnd, WM_LAUNCHFUNCTION, str, IntPtr.Zero);
+                        SendMessage(hWnd, WM_LAUNCHFUNCTION, item, IntPtr.Zero);
                     }
                     
                     // Returns after forwarding so no second main window is opened.
