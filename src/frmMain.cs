@@ -22,8 +22,8 @@ namespace W7APL
                 // A row leads with the argument a jump list item would carry.
                 for (int j = 0; j < parts.Length; j++)
                 {
-                    String item = parts.Length == 1 ? "" : j == 0 ? "/cat" : "/" + (j - 1);
-                    list.Items.Add(Handle + "/" + i + item + "  " + parts[j]);
+                    String suffix = parts.Length == 1 ? "" : j == 0 ? "/cat" : "/" + (j - 1);
+                    list.Items.Add(Handle + "/" + i + suffix + "  " + parts[j]);
                 }
             }
             if (starterarg != "")
